@@ -2,11 +2,6 @@ using UnityEngine;
 
 public class LinkClicker : MonoBehaviour
 {
-    public LinkClicker()
-    {
-
-    }
-
     /// <summary>
     /// Opens the given URL in the platform browser; the string is passed on unchanged.
     /// </summary>
