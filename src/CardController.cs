@@ -62,7 +62,8 @@ public class CardController : MonoBehaviour
     public void CardRight()
     {
         if (SwitchTimer > 1.1f)
-        {            Cards[CurrentCard].Play("ToRight");
+        {
+            Cards[CurrentCard].Play("ToRight");
             Cards[NextRight].Play("FromLeft");
             CurrentCard = NextRight;
 
