@@ -42,7 +42,7 @@ public class Swipe : MonoBehaviour
                  //check if the drag is vertical or horizontal
                     if (Mathf.Abs(lp.x - fp.x) > Mathf.Abs(lp.y - fp.y))
                     {   //If the horizontal movement is greater than the vertical movement...
-                        if ((lp.x > fp.x))  //If the movement was to the right)
+                        if (lp.x > fp.x)  //If the movement was to the right
                         {   //Right swipe
                             // CC must be assigned before any swipe, otherwise this line throws.
                             CC.CardRight();
